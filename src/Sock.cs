@@ -23,8 +23,8 @@ namespace RTC_SOCKLib
         #region fd_set Methods
 
         /// <summary>
-        /// The public fd_set helpers only forward to the private bodies below. Those bodies are
-        /// empty here, so the runtime supplies the bit handling.
+        /// The public fd_set helpers only forward to the private bodies below, which hand on to the
+        /// runtime.
         /// </summary>
         [Managed]
         public static void FD_SET(int fd, ref fd_set fdset)
@@ -34,6 +34,7 @@ namespace RTC_SOCKLib
 
         private static void _fd_set(int fd, ref fd_set fdset)
         {
+            SockRuntime._fd_set(fd, ref fdset);
         }
 
         [Managed]
@@ -44,6 +45,7 @@ namespace RTC_SOCKLib
 
         private static void _fd_clr(int fd, ref fd_set fdset)
         {
+            SockRuntime._fd_clr(fd, ref fdset);
         }
         [Managed]
         public static bool FD_ISSET(int fd, ref fd_set fdset)
@@ -53,8 +55,7 @@ namespace RTC_SOCKLib
 
         private static bool _fd_isset(int fd, ref fd_set fdset)
         {
-            // The body as shown reports every descriptor as not set until the runtime replaces it.
-            return false;
+            return SockRuntime._fd_isset(fd, ref fdset);
         }
 
         [Managed]
@@ -65,6 +66,7 @@ namespace RTC_SOCKLib
 
         private static void _fd_zero(ref fd_set fdset)
         {
+            SockRuntime._fd_zero(ref fdset);
         }
 
         #endregion
@@ -110,64 +112,64 @@ namespace RTC_SOCKLib
         #endregion
 
         /// <summary>
-        /// Every call in this region is a placeholder body returning 0 or null. The [Native] class
-        /// is bound to the runtime implementation, so these values are not real results.
+        /// Every call in this region hands on to the runtime.
         /// </summary>
         public static int _alloc_sa_strage(ref sockaddr_storage addr)
         {
-            return 0;
+            return SockRuntime._alloc_sa_strage(ref addr);
         }
 
         public static void _free_sa_strage(ref sockaddr_storage addr)
         {
+            SockRuntime._free_sa_strage(ref addr);
         }
 
         #region Close to BSD
         public static int accept(int s, ref sockaddr addr, ref uint addrlen)
         {
-            return 0;
+            return SockRuntime.accept(s, ref addr, ref addrlen);
         }
 
         public static int bind(int s, ref sockaddr name, uint namelen)
         {
-            return 0;
+            return SockRuntime.bind(s, ref name, namelen);
         }
 
         public static int connect(int s, ref sockaddr name, uint namelen)
         {
-            return 0;
+            return SockRuntime.connect(s, ref name, namelen);
         }
 
         public static int getpeername(int s, ref sockaddr name, ref uint namelen)
         {
-            return 0;
+            return SockRuntime.getpeername(s, ref name, ref namelen);
         }
 
         public static int getsockname(int s, ref sockaddr name, ref uint namelen)
         {
-            return 0;
+            return SockRuntime.getsockname(s, ref name, ref namelen);
         }
 
         public static unsafe int getsockopt(int s, int level, int optname, void* optval,
             ref uint optlen)
         {
-            return 0;
+            return SockRuntime.getsockopt(s, level, optname, optval, ref optlen);
         }
 
         public static int listen(int s, int backlog)
         {
-            return 0;
+            return SockRuntime.listen(s, backlog);
         }
 
         public static unsafe int recv(int s, void* buff, uint len, int flags)
         {
-            return 0;
+            return SockRuntime.recv(s, buff, len, flags);
         }
 
         public static unsafe int recvfrom(int s, void* buff, uint len, int flags,
             ref sockaddr from, ref uint fromlen)
         {
-            return 0;
+            return SockRuntime.recvfrom(s, buff, len, flags, ref from, ref fromlen);
         }
 
         /// <summary>
@@ -177,69 +179,69 @@ namespace RTC_SOCKLib
         public static unsafe int select(int nfds, fd_set* readfds, fd_set* writefds,
             fd_set* exceptfds, timeval* timeout)
         {
-            return 0;
+            return SockRuntime.select(nfds, readfds, writefds, exceptfds, timeout);
         }
 
         public static unsafe int send(int s, void* msg, uint len, int flags)
         {
-            return 0;
+            return SockRuntime.send(s, msg, len, flags);
         }
 
         public static unsafe int sendto(int s, void* msg, uint len, int flags,
             ref sockaddr to, uint tolen)
         {
-            return 0;
+            return SockRuntime.sendto(s, msg, len, flags, ref to, tolen);
         }
 
         public static unsafe int setsockopt(int s, int level, int opt, void* optval,
             uint optlen)
         {
-            return 0;
+            return SockRuntime.setsockopt(s, level, opt, optval, optlen);
         }
 
         public static int shutdown(int s, int how)
         {
-            return 0;
+            return SockRuntime.shutdown(s, how);
         }
 
         public static int socket(int af, int type, int protocol)
         {
-            return 0;
+            return SockRuntime.socket(af, type, protocol);
         }
 
         public static int fcntl(int fd, int cmd)
         {
-            return 0;
+            return SockRuntime.fcntl(fd, cmd);
         }
 
         public static int fcntl(int fd, int cmd, uint arg)
         {
-            return 0;
+            return SockRuntime.fcntl(fd, cmd, arg);
         }
 
         public static uint htonl(uint hostlong)
         {
-            return 0;
+            return SockRuntime.htonl(hostlong);
         }
 
         public static ushort htons(ushort hostshort)
         {
-            return 0;
+            return SockRuntime.htons(hostshort);
         }
 
         public static uint ntohl(uint netlong)
         {
-            return 0;
+            return SockRuntime.ntohl(netlong);
         }
 
         public static ushort ntohs(ushort netshort)
         {
-            return 0;
+            return SockRuntime.ntohs(netshort);
         }
 
         public static uint inet_addr(IecString80 cp)
         {
-            return 0;
+            return SockRuntime.inet_addr(cp);
         }
 
         /// <summary>
@@ -247,7 +249,7 @@ namespace RTC_SOCKLib
         /// </summary>
         public static unsafe byte* inet_ntoa(in_addr _in)
         {
-            return null;
+            return SockRuntime.inet_ntoa(_in);
         }
 
         /// <summary>
@@ -256,25 +258,25 @@ namespace RTC_SOCKLib
         /// </summary>
         public static unsafe byte* inet_ntoa_r(in_addr _in, ref IecString80 buf, uint size)
         {
-            return null;
+            return SockRuntime.inet_ntoa_r(_in, ref buf, size);
         }
 
         public static unsafe byte* inet_ntop(int af, void* src, ref IecString80 dst,
             uint size)
         {
-            return null;
+            return SockRuntime.inet_ntop(af, src, ref dst, size);
         }
 
         public static unsafe int inet_pton(int af, IecString80 src, void* dst)
         {
-            return 0;
+            return SockRuntime.inet_pton(af, src, dst);
         }
 
         public static unsafe int getaddrinfo(IecString80 hostname,
             IecString80 servname, addrinfo hints,
             void* res)
         {
-            return 0;
+            return SockRuntime.getaddrinfo(hostname, servname, hints, res);
         }
 
         /// <summary>
@@ -283,6 +285,7 @@ namespace RTC_SOCKLib
         /// </summary>
         public static unsafe void freeaddrinfo(addrinfo* ai)
         {
+            SockRuntime.freeaddrinfo(ai);
         }
 
         /// <summary>
@@ -291,11 +294,12 @@ namespace RTC_SOCKLib
         public static int getnameinfo(sockaddr sa, uint salen, ref IecString80 host,
             uint hostlen, ref IecString80 serv, uint servlen, int flags)
         {
-            return 0;
+            return SockRuntime.getnameinfo(sa, salen, ref host, hostlen, ref serv, servlen, flags);
         }
 
         public static void gai_strerror(int eai_no, ref IecString80 strerr)
         {
+            SockRuntime.gai_strerror(eai_no, ref strerr);
         }
         #endregion
     }
