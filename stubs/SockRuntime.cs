@@ -4,14 +4,23 @@
 // and layouts to Linux's and back.
 using System;
 using System.Buffers.Binary;
+using System.Collections.Generic;
 using System.Iec61131Lib;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using static RTC_SOCKLib.SOCK_IP;
+using static RTC_SOCKLib.SOCK_MSG;
+using static RTC_SOCKLib.SOCK_OPTFLG;
 
 namespace RTC_SOCKLib
 {
     internal static unsafe class SockRuntime
     {
+        /// <summary>
+        /// The size of sockaddr_storage, the RTC's and Linux's: room for any address.
+        /// </summary>
+        const uint SockaddrStorageSize = 128;
+
         /// <summary>
         /// The RTC's address family numbers to Linux's; -1, which libc refuses, where Linux has
         /// none.
@@ -22,6 +31,8 @@ namespace RTC_SOCKLib
             (int)SOCK_AF.AF_INET6 => 10,
             _ => -1,
         };
+
+        static int RtcAf(int af) => af == 10 ? (int)SOCK_AF.AF_INET6 : af;
 
         #region fd_set
 
@@ -83,33 +94,250 @@ namespace RTC_SOCKLib
 
         #endregion
 
-        #region Sockets (placeholders)
+        #region Sockets
+
+        /// <summary>
+        /// An RTC sockaddr of namelen bytes, rewritten for libc: the byte sa_len and the byte
+        /// sa_family become Linux's 16-bit family; the rest is the same.
+        /// </summary>
+        static byte[] ToLinux(ref sockaddr name, uint namelen)
+        {
+            var address = MemoryMarshal.CreateSpan(ref Unsafe.As<sockaddr, byte>(ref name), (int)namelen).ToArray();
+            MemoryMarshal.Write(address, (ushort)LinuxAf(name.sa_family));
+            return address;
+        }
+
+        /// <summary>
+        /// Rewrites the head of a Linux sockaddr of length bytes in the RTC's form, sa_len set.
+        /// </summary>
+        static void ToRtcHead(Span<byte> address, uint length)
+        {
+            int family = MemoryMarshal.Read<ushort>(address);
+            address[0] = (byte)length;
+            address[1] = (byte)RtcAf(family);
+        }
+
+        delegate int AddressCall(byte[] address, ref uint length);
+
+        /// <summary>
+        /// Runs a call that gives back an address; unless it returns -1, writes the address in the
+        /// RTC's form into name, no more than namelen bytes, and sets namelen to its length.
+        /// </summary>
+        static int GiveBack(ref sockaddr name, ref uint namelen, AddressCall call)
+        {
+            var address = new byte[SockaddrStorageSize];
+            uint length = SockaddrStorageSize;
+            int result = call(address, ref length);
+            if (result >= 0)
+            {
+                ToRtcHead(address, length);
+                address.AsSpan(0, (int)Math.Min(length, namelen))
+                    .CopyTo(MemoryMarshal.CreateSpan(ref Unsafe.As<sockaddr, byte>(ref name), (int)namelen));
+                namelen = length;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The bits of flags through map to Linux's; -1 where a bit has no counterpart.
+        /// </summary>
+        static int LinuxBits(int flags, (int Rtc, int Linux)[] map)
+        {
+            int bits = 0;
+            foreach (var (rtc, linux) in map)
+            {
+                if ((flags & rtc) != 0)
+                {
+                    bits |= linux;
+                    flags &= ~rtc;
+                }
+            }
+            return flags == 0 ? bits : -1;
+        }
+
+        static readonly (int, int)[] MessageFlags =
+        {
+            ((int)MSG_OOB, 0x1), ((int)MSG_PEEK, 0x2), ((int)MSG_DONTROUTE, 0x4), ((int)MSG_EOR, 0x80),
+            ((int)MSG_TRUNC, 0x20), ((int)MSG_CTRUNC, 0x8), ((int)MSG_WAITALL, 0x100),
+            ((int)MSG_DONTWAIT, 0x40), ((int)MSG_NBIO, 0x40), ((int)MSG_NOSIGNAL, 0x4000),
+        };
+
+        static readonly Dictionary<int, int> SocketOptions = new()
+        {
+            [(int)SO_DEBUG] = 1, [(int)SO_ACCEPTCONN] = 30, [(int)SO_REUSEADDR] = 2, [(int)SO_KEEPALIVE] = 9,
+            [(int)SO_DONTROUTE] = 5, [(int)SO_BROADCAST] = 6, [(int)SO_LINGER] = 13, [(int)SO_OOBINLINE] = 10,
+            [(int)SO_REUSEPORT] = 15, [(int)SO_TIMESTAMP] = 29, [(int)SO_SNDBUF] = 7, [(int)SO_RCVBUF] = 8,
+            [(int)SO_SNDLOWAT] = 19, [(int)SO_RCVLOWAT] = 18, [(int)SO_SNDTIMEO] = 21, [(int)SO_RCVTIMEO] = 20,
+            [(int)SO_ERROR] = 4, [(int)SO_TYPE] = 3,
+        };
+
+        static readonly Dictionary<int, int> IpOptions = new()
+        {
+            [(int)IP_OPTIONS] = 4, [(int)IP_HDRINCL] = 3, [(int)IP_TOS] = 1, [(int)IP_TTL] = 2,
+            [(int)IP_RECVOPTS] = 6, [(int)IP_RECVRETOPTS] = 7, [(int)IP_RETOPTS] = 7,
+            [(int)IP_MULTICAST_IF] = 32, [(int)IP_MULTICAST_TTL] = 33, [(int)IP_MULTICAST_LOOP] = 34,
+            [(int)IP_ADD_MEMBERSHIP] = 35, [(int)IP_DROP_MEMBERSHIP] = 36, [(int)IP_IPSEC_POLICY] = 16,
+            [(int)IP_RECVTTL] = 12, [(int)IP_MINTTL] = 21, [(int)IP_ADD_SOURCE_MEMBERSHIP] = 39,
+            [(int)IP_DROP_SOURCE_MEMBERSHIP] = 40, [(int)IP_BLOCK_SOURCE] = 38, [(int)IP_UNBLOCK_SOURCE] = 37,
+            [(int)IP_MSFILTER] = 41, [(int)MCAST_JOIN_GROUP] = 42, [(int)MCAST_LEAVE_GROUP] = 45,
+            [(int)MCAST_JOIN_SOURCE_GROUP] = 46, [(int)MCAST_LEAVE_SOURCE_GROUP] = 47,
+            [(int)MCAST_BLOCK_SOURCE] = 43, [(int)MCAST_UNBLOCK_SOURCE] = 44,
+        };
+
+        /// <summary>
+        /// SOL_SOCKET and IPPROTO_IP options to Linux's numbers, false where Linux has none; other
+        /// levels pass through.
+        /// </summary>
+        static bool LinuxOption(ref int level, ref int opt)
+        {
+            if (level == Sock.SOL_SOCKET)
+            {
+                level = 1;
+                return SocketOptions.TryGetValue(opt, out opt);
+            }
+            return level != (int)SOCK_IPPROTO.IPPROTO_IP || IpOptions.TryGetValue(opt, out opt);
+        }
+
+        static bool IsTimeout(int level, int opt) =>
+            level == Sock.SOL_SOCKET && opt is (int)SO_SNDTIMEO or (int)SO_RCVTIMEO;
+
+        public static int socket(int af, int type, int protocol) => Libc.socket(LinuxAf(af), type, protocol);
+
+        public static int bind(int s, ref sockaddr name, uint namelen) =>
+            Libc.bind(s, ToLinux(ref name, namelen), namelen);
+
+        public static int connect(int s, ref sockaddr name, uint namelen) =>
+            Libc.connect(s, ToLinux(ref name, namelen), namelen);
+
+        public static int listen(int s, int backlog) => Libc.listen(s, backlog);
+
+        public static int accept(int s, ref sockaddr addr, ref uint addrlen) =>
+            GiveBack(ref addr, ref addrlen, (byte[] address, ref uint length) => Libc.accept(s, address, ref length));
+
+        public static int getpeername(int s, ref sockaddr name, ref uint namelen) =>
+            GiveBack(ref name, ref namelen, (byte[] address, ref uint length) => Libc.getpeername(s, address, ref length));
+
+        public static int getsockname(int s, ref sockaddr name, ref uint namelen) =>
+            GiveBack(ref name, ref namelen, (byte[] address, ref uint length) => Libc.getsockname(s, address, ref length));
+
+        public static int send(int s, void* msg, uint len, int flags)
+        {
+            int linuxFlags = LinuxBits(flags, MessageFlags);
+            return linuxFlags < 0 ? -1 : (int)Libc.send(s, msg, len, linuxFlags);
+        }
+
+        public static int recv(int s, void* buff, uint len, int flags)
+        {
+            int linuxFlags = LinuxBits(flags, MessageFlags);
+            return linuxFlags < 0 ? -1 : (int)Libc.recv(s, buff, len, linuxFlags);
+        }
+
+        public static int sendto(int s, void* msg, uint len, int flags, ref sockaddr to, uint tolen)
+        {
+            int linuxFlags = LinuxBits(flags, MessageFlags);
+            return linuxFlags < 0 ? -1 : (int)Libc.sendto(s, msg, len, linuxFlags, ToLinux(ref to, tolen), tolen);
+        }
+
+        public static int recvfrom(int s, void* buff, uint len, int flags, ref sockaddr from, ref uint fromlen)
+        {
+            int linuxFlags = LinuxBits(flags, MessageFlags);
+            return linuxFlags < 0 ? -1 : GiveBack(ref from, ref fromlen, (byte[] address, ref uint length) =>
+                (int)Libc.recvfrom(s, buff, len, linuxFlags, address, ref length));
+        }
+
+        /// <summary>
+        /// The fd_sets pass as they are: Linux's holds the same bits on these machines.
+        /// </summary>
+        public static int select(int nfds, fd_set* readfds, fd_set* writefds, fd_set* exceptfds, timeval* timeout)
+        {
+            var linuxTimeout = timeout == null ? default : new LinuxTimeval(*timeout);
+            return Libc.select(nfds, readfds, writefds, exceptfds, timeout == null ? null : &linuxTimeout);
+        }
+
+        public static int setsockopt(int s, int level, int opt, void* optval, uint optlen)
+        {
+            bool isTimeout = IsTimeout(level, opt);
+            if (!LinuxOption(ref level, ref opt))
+            {
+                return -1;
+            }
+            if (!isTimeout)
+            {
+                return Libc.setsockopt(s, level, opt, optval, optlen);
+            }
+            var linuxTimeout = new LinuxTimeval(*(timeval*)optval);
+            return Libc.setsockopt(s, level, opt, &linuxTimeout, (uint)sizeof(LinuxTimeval));
+        }
+
+        public static int getsockopt(int s, int level, int optname, void* optval, ref uint optlen)
+        {
+            bool isTimeout = IsTimeout(level, optname);
+            if (!LinuxOption(ref level, ref optname))
+            {
+                return -1;
+            }
+            if (!isTimeout)
+            {
+                return Libc.getsockopt(s, level, optname, optval, ref optlen);
+            }
+            LinuxTimeval linuxTimeout;
+            uint length = (uint)sizeof(LinuxTimeval);
+            int result = Libc.getsockopt(s, level, optname, &linuxTimeout, ref length);
+            if (result == 0)
+            {
+                *(timeval*)optval = new timeval { tv_sec = (int)linuxTimeout.tv_sec, tv_usec = (int)linuxTimeout.tv_usec };
+                optlen = (uint)sizeof(timeval);
+            }
+            return result;
+        }
+
+        public static int shutdown(int s, int how) => Libc.shutdown(s, how);
+
+        public static int fcntl(int fd, int cmd) => fcntl(fd, cmd, 0);
+
+        /// <summary>
+        /// F_GETFL and F_SETFL carry the RTC's O_NONBLOCK, 0x0004, where Linux's is 0x800.
+        /// </summary>
+        public static int fcntl(int fd, int cmd, uint arg)
+        {
+            if (cmd == (int)SOCK_FCNTLCMD.F_SETFL)
+            {
+                arg = SwapBit(arg, (uint)SOCK_FCNTLARG.O_NONBLOCK, 0x800);
+            }
+            int result = Libc.fcntl(fd, cmd, arg);
+            return cmd == (int)SOCK_FCNTLCMD.F_GETFL && result >= 0
+                ? (int)SwapBit((uint)result, 0x800, (uint)SOCK_FCNTLARG.O_NONBLOCK) : result;
+        }
+
+        static uint SwapBit(uint bits, uint from, uint to) => (bits & from) == 0 ? bits : bits & ~from | to;
+
+        #endregion
+
+        #region Name resolution (placeholders)
 
         public static int _alloc_sa_strage(ref sockaddr_storage addr) => 0;
         public static void _free_sa_strage(ref sockaddr_storage addr) { }
-        public static int accept(int s, ref sockaddr addr, ref uint addrlen) => 0;
-        public static int bind(int s, ref sockaddr name, uint namelen) => 0;
-        public static int connect(int s, ref sockaddr name, uint namelen) => 0;
-        public static int getpeername(int s, ref sockaddr name, ref uint namelen) => 0;
-        public static int getsockname(int s, ref sockaddr name, ref uint namelen) => 0;
-        public static int getsockopt(int s, int level, int optname, void* optval, ref uint optlen) => 0;
-        public static int listen(int s, int backlog) => 0;
-        public static int recv(int s, void* buff, uint len, int flags) => 0;
-        public static int recvfrom(int s, void* buff, uint len, int flags, ref sockaddr from, ref uint fromlen) => 0;
-        public static int select(int nfds, fd_set* readfds, fd_set* writefds, fd_set* exceptfds, timeval* timeout) => 0;
-        public static int send(int s, void* msg, uint len, int flags) => 0;
-        public static int sendto(int s, void* msg, uint len, int flags, ref sockaddr to, uint tolen) => 0;
-        public static int setsockopt(int s, int level, int opt, void* optval, uint optlen) => 0;
-        public static int shutdown(int s, int how) => 0;
-        public static int socket(int af, int type, int protocol) => 0;
-        public static int fcntl(int fd, int cmd) => 0;
-        public static int fcntl(int fd, int cmd, uint arg) => 0;
         public static int getaddrinfo(IecString80 hostname, IecString80 servname, addrinfo hints, void* res) => 0;
         public static void freeaddrinfo(addrinfo* ai) { }
         public static int getnameinfo(sockaddr sa, uint salen, ref IecString80 host, uint hostlen, ref IecString80 serv, uint servlen, int flags) => 0;
         public static void gai_strerror(int eai_no, ref IecString80 strerr) { }
 
         #endregion
+
+        /// <summary>
+        /// Linux's timeval: two longs where the RTC's has two ints.
+        /// </summary>
+        struct LinuxTimeval
+        {
+            public long tv_sec;
+            public long tv_usec;
+
+            public LinuxTimeval(timeval time)
+            {
+                tv_sec = time.tv_sec;
+                tv_usec = time.tv_usec;
+            }
+        }
 
         /// <summary>
         /// The libc calls that the runtime's work is handed on to.
@@ -122,6 +350,22 @@ namespace RTC_SOCKLib
             [DllImport(Lib)] public static extern int inet_pton(int af, byte* src, void* dst);
             [DllImport(Lib)] public static extern byte* inet_ntop(int af, void* src, byte* dst, uint size);
             [DllImport(Lib)] public static extern byte* inet_ntoa(in_addr _in);
+            [DllImport(Lib)] public static extern int socket(int domain, int type, int protocol);
+            [DllImport(Lib)] public static extern int bind(int s, byte[] addr, uint addrlen);
+            [DllImport(Lib)] public static extern int connect(int s, byte[] addr, uint addrlen);
+            [DllImport(Lib)] public static extern int listen(int s, int backlog);
+            [DllImport(Lib)] public static extern int accept(int s, byte[] addr, ref uint addrlen);
+            [DllImport(Lib)] public static extern int getpeername(int s, byte[] addr, ref uint addrlen);
+            [DllImport(Lib)] public static extern int getsockname(int s, byte[] addr, ref uint addrlen);
+            [DllImport(Lib)] public static extern nint send(int s, void* buf, nuint len, int flags);
+            [DllImport(Lib)] public static extern nint recv(int s, void* buf, nuint len, int flags);
+            [DllImport(Lib)] public static extern nint sendto(int s, void* buf, nuint len, int flags, byte[] addr, uint addrlen);
+            [DllImport(Lib)] public static extern nint recvfrom(int s, void* buf, nuint len, int flags, byte[] addr, ref uint addrlen);
+            [DllImport(Lib)] public static extern int select(int nfds, fd_set* r, fd_set* w, fd_set* e, LinuxTimeval* timeout);
+            [DllImport(Lib)] public static extern int setsockopt(int s, int level, int opt, void* val, uint len);
+            [DllImport(Lib)] public static extern int getsockopt(int s, int level, int opt, void* val, ref uint len);
+            [DllImport(Lib)] public static extern int shutdown(int s, int how);
+            [DllImport(Lib)] public static extern int fcntl(int fd, int cmd, uint arg);
         }
     }
 }
