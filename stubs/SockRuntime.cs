@@ -6,10 +6,14 @@ using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.Iec61131Lib;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using static RTC_SOCKLib.SOCK_AI;
+using static RTC_SOCKLib.SOCK_EAI;
 using static RTC_SOCKLib.SOCK_IP;
 using static RTC_SOCKLib.SOCK_MSG;
+using static RTC_SOCKLib.SOCK_NI;
 using static RTC_SOCKLib.SOCK_OPTFLG;
 
 namespace RTC_SOCKLib
@@ -313,16 +317,160 @@ namespace RTC_SOCKLib
 
         #endregion
 
-        #region Name resolution (placeholders)
+        #region Name resolution and sockaddr_storage
 
-        public static int _alloc_sa_strage(ref sockaddr_storage addr) => 0;
-        public static void _free_sa_strage(ref sockaddr_storage addr) { }
-        public static int getaddrinfo(IecString80 hostname, IecString80 servname, addrinfo hints, void* res) => 0;
-        public static void freeaddrinfo(addrinfo* ai) { }
-        public static int getnameinfo(sockaddr sa, uint salen, ref IecString80 host, uint hostlen, ref IecString80 serv, uint servlen, int flags) => 0;
-        public static void gai_strerror(int eai_no, ref IecString80 strerr) { }
+        static readonly (int, int)[] AddrinfoFlags =
+        {
+            ((int)AI_PASSIVE, 0x1), ((int)AI_CANONNAME, 0x2), ((int)AI_NUMERICHOST, 0x4), ((int)AI_NUMERICSERV, 0x400),
+            ((int)AI_ALL, 0x10), ((int)AI_ADDRCONFIG, 0x20), ((int)AI_V4MAPPED, 0x8),
+        };
+
+        static readonly (int, int)[] NameinfoFlags =
+        {
+            ((int)NI_NOFQDN, 0x4), ((int)NI_NUMERICHOST, 0x1), ((int)NI_NAMEREQD, 0x8), ((int)NI_NUMERICSERV, 0x2),
+            ((int)NI_DGRAM, 0x10),
+        };
+
+        /// <summary>
+        /// glibc's EAI_* codes, negative, to the RTC's. glibc's EAI_NODATA (-5) and EAI_ADDRFAMILY
+        /// (-9) come last, as EAI_NONAME, so that gai_strerror finds -2 for it first.
+        /// </summary>
+        static readonly Dictionary<int, int> AddrinfoErrors = new()
+        {
+            [-1] = (int)EAI_BADFLAGS, [-2] = (int)EAI_NONAME, [-3] = (int)EAI_AGAIN, [-4] = (int)EAI_FAIL,
+            [-6] = (int)EAI_FAMILY, [-7] = (int)EAI_SOCKTYPE, [-8] = (int)EAI_SERVICE, [-10] = (int)EAI_MEMORY,
+            [-11] = (int)EAI_SYSTEM, [-12] = (int)EAI_OVERFLOW, [-5] = (int)EAI_NONAME, [-9] = (int)EAI_NONAME,
+        };
+
+        static int RtcError(int error) => error == 0 ? 0 : AddrinfoErrors.GetValueOrDefault(error, (int)EAI_FAIL);
+
+        /// <summary>
+        /// The text for libc; null for empty text, which an IecString80 cannot tell from none.
+        /// </summary>
+        static byte* Text(IecString80* text) => *(byte*)text == 0 ? null : (byte*)text;
+
+        /// <summary>
+        /// Builds libc's list again in the RTC's layout, one block a node that holds the addrinfo,
+        /// its address and its canonical name, and writes the head into *res.
+        /// </summary>
+        public static int getaddrinfo(IecString80 hostname, IecString80 servname, addrinfo hints, void* res)
+        {
+            int flags = LinuxBits(hints.ai_flags, AddrinfoFlags);
+            if (flags < 0)
+            {
+                return (int)EAI_BADFLAGS;
+            }
+            var linuxHints = new LinuxAddrinfo
+            {
+                ai_flags = flags,
+                ai_family = LinuxAf(hints.ai_family),
+                ai_socktype = hints.ai_socktype,
+                ai_protocol = hints.ai_protocol,
+            };
+            LinuxAddrinfo* list;
+            int error = Libc.getaddrinfo(Text(&hostname), Text(&servname), &linuxHints, &list);
+            if (error != 0)
+            {
+                return RtcError(error);
+            }
+            var next = (addrinfo**)res;
+            for (var entry = list; entry != null; entry = entry->ai_next)
+            {
+                int nameLength = entry->ai_canonname == null
+                    ? 0 : MemoryMarshal.CreateReadOnlySpanFromNullTerminated(entry->ai_canonname).Length + 1;
+                var node = (addrinfo*)Libc.calloc(1, (nuint)(sizeof(addrinfo) + entry->ai_addrlen + nameLength));
+                *node = new addrinfo
+                {
+                    ai_flags = hints.ai_flags,
+                    ai_family = RtcAf(entry->ai_family),
+                    ai_socktype = entry->ai_socktype,
+                    ai_protocol = entry->ai_protocol,
+                    ai_addrlen = entry->ai_addrlen,
+                    ai_addr = (sockaddr*)(node + 1),
+                };
+                var address = new Span<byte>(node->ai_addr, (int)entry->ai_addrlen);
+                new Span<byte>(entry->ai_addr, (int)entry->ai_addrlen).CopyTo(address);
+                ToRtcHead(address, entry->ai_addrlen);
+                if (nameLength > 0)
+                {
+                    node->ai_canonname = (sbyte*)node->ai_addr + entry->ai_addrlen;
+                    Buffer.MemoryCopy(entry->ai_canonname, node->ai_canonname, nameLength, nameLength);
+                }
+                *next = node;
+                next = (addrinfo**)&node->ai_next;
+            }
+            Libc.freeaddrinfo(list);
+            return 0;
+        }
+
+        public static void freeaddrinfo(addrinfo* ai)
+        {
+            while (ai != null)
+            {
+                var next = (addrinfo*)ai->ai_next;
+                Libc.free(ai);
+                ai = next;
+            }
+        }
+
+        /// <summary>
+        /// sa holds 16 bytes, so no more than those are handed on; host and serv are written no
+        /// further than their lengths and the IecString80 allow.
+        /// </summary>
+        public static int getnameinfo(sockaddr sa, uint salen, ref IecString80 host, uint hostlen,
+            ref IecString80 serv, uint servlen, int flags)
+        {
+            int linuxFlags = LinuxBits(flags, NameinfoFlags);
+            if (linuxFlags < 0)
+            {
+                return (int)EAI_BADFLAGS;
+            }
+            var address = ToLinux(ref sa, Math.Min(salen, (uint)sizeof(sockaddr)));
+            uint size = (uint)sizeof(IecString80);
+            fixed (IecString80* hostText = &host, servText = &serv)
+            {
+                return RtcError(Libc.getnameinfo(address, (uint)address.Length, (byte*)hostText,
+                    Math.Min(hostlen, size), (byte*)servText, Math.Min(servlen, size), linuxFlags));
+            }
+        }
+
+        public static void gai_strerror(int eai_no, ref IecString80 strerr)
+        {
+            int error = AddrinfoErrors.FirstOrDefault(pair => pair.Value == eai_no).Key;
+            strerr.s.Init(Marshal.PtrToStringUTF8((nint)Libc.gai_strerror(error)));
+        }
+
+        /// <summary>
+        /// The RTC's sockaddr_storage is 128 bytes; __ss_pad2 gets all past its 16-byte head.
+        /// </summary>
+        public static int _alloc_sa_strage(ref sockaddr_storage addr)
+        {
+            addr.__ss_pad2 = (sbyte*)Libc.calloc(1, SockaddrStorageSize - 16);
+            return addr.__ss_pad2 == null ? -1 : 0;
+        }
+
+        public static void _free_sa_strage(ref sockaddr_storage addr)
+        {
+            Libc.free(addr.__ss_pad2);
+            addr.__ss_pad2 = null;
+        }
 
         #endregion
+
+        /// <summary>
+        /// Linux's addrinfo: ai_addr at its natural alignment, before ai_canonname.
+        /// </summary>
+        struct LinuxAddrinfo
+        {
+            public int ai_flags;
+            public int ai_family;
+            public int ai_socktype;
+            public int ai_protocol;
+            public uint ai_addrlen;
+            public byte* ai_addr;
+            public byte* ai_canonname;
+            public LinuxAddrinfo* ai_next;
+        }
 
         /// <summary>
         /// Linux's timeval: two longs where the RTC's has two ints.
@@ -366,6 +514,12 @@ namespace RTC_SOCKLib
             [DllImport(Lib)] public static extern int getsockopt(int s, int level, int opt, void* val, ref uint len);
             [DllImport(Lib)] public static extern int shutdown(int s, int how);
             [DllImport(Lib)] public static extern int fcntl(int fd, int cmd, uint arg);
+            [DllImport(Lib)] public static extern int getaddrinfo(byte* node, byte* service, LinuxAddrinfo* hints, LinuxAddrinfo** res);
+            [DllImport(Lib)] public static extern void freeaddrinfo(LinuxAddrinfo* res);
+            [DllImport(Lib)] public static extern int getnameinfo(byte[] sa, uint salen, byte* host, uint hostlen, byte* serv, uint servlen, int flags);
+            [DllImport(Lib)] public static extern byte* gai_strerror(int errcode);
+            [DllImport(Lib)] public static extern void* calloc(nuint count, nuint size);
+            [DllImport(Lib)] public static extern void free(void* block);
         }
     }
 }
