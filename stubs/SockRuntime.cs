@@ -101,12 +101,18 @@ namespace RTC_SOCKLib
         #region Sockets
 
         /// <summary>
+        /// The caller's namelen bytes of the address that name begins.
+        /// </summary>
+        static Span<byte> Bytes(ref sockaddr name, uint namelen) =>
+            MemoryMarshal.CreateSpan(ref Unsafe.As<sockaddr, byte>(ref name), (int)namelen);
+
+        /// <summary>
         /// An RTC sockaddr of namelen bytes, rewritten for libc: the byte sa_len and the byte
         /// sa_family become Linux's 16-bit family; the rest is the same.
         /// </summary>
         static byte[] ToLinux(ref sockaddr name, uint namelen)
         {
-            var address = MemoryMarshal.CreateSpan(ref Unsafe.As<sockaddr, byte>(ref name), (int)namelen).ToArray();
+            var address = Bytes(ref name, namelen).ToArray();
             MemoryMarshal.Write(address, (ushort)LinuxAf(name.sa_family));
             return address;
         }
@@ -135,8 +141,7 @@ namespace RTC_SOCKLib
             if (result >= 0)
             {
                 ToRtcHead(address, length);
-                address.AsSpan(0, (int)Math.Min(length, namelen))
-                    .CopyTo(MemoryMarshal.CreateSpan(ref Unsafe.As<sockaddr, byte>(ref name), (int)namelen));
+                address.AsSpan(0, (int)Math.Min(length, namelen)).CopyTo(Bytes(ref name, namelen));
                 namelen = length;
             }
             return result;
