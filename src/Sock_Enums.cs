@@ -290,8 +290,8 @@ namespace RTC_SOCKLib
         /// INADDR_ANY is zero, so its byte order makes no difference. INADDR_BROADCAST has all bits
         /// set, so it also reads the same after htonl.
         /// </summary>
-        INADDR_ANY = (uint)0x00000000,
-        INADDR_BROADCAST = (uint)0xffffffff
+        INADDR_ANY = 0x00000000,
+        INADDR_BROADCAST = 0xffffffff
     }
     /// <summary>
     /// Ref.getaddrinfo() Args
