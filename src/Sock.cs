@@ -78,9 +78,9 @@ namespace RTC_SOCKLib
         [Managed]
         public static uint inet_addr(string cp)
         {
-            var IecString_80_cp = new IecString80();
-            IecString_80_cp.s.Init(cp);
-            return inet_addr(IecString_80_cp);
+            var IecString80_cp = new IecString80();
+            IecString80_cp.s.Init(cp);
+            return inet_addr(IecString80_cp);
         }
         /// <summary>
         /// The text is wrapped in an IecString80 in the same way. dst must point to memory large
@@ -89,9 +89,9 @@ namespace RTC_SOCKLib
         [Managed]
         public static unsafe int inet_pton(int af, string src, void* dst)
         {
-            var IecString_80_src = new IecString80();
-            IecString_80_src.s.Init(src);
-            return inet_pton(af, IecString_80_src, dst);
+            var IecString80_src = new IecString80();
+            IecString80_src.s.Init(src);
+            return inet_pton(af, IecString80_src, dst);
         }
         /// <summary>
         /// hostname and servname are each copied into their own IecString80 before the call. hints
@@ -101,11 +101,11 @@ namespace RTC_SOCKLib
         public static unsafe int getaddrinfo(string hostname, string servname,
             addrinfo hints, void* res)
         {
-            var IecString_80_hostname = new IecString80();
-            var IecString_80_servname = new IecString80();
-            IecString_80_hostname.s.Init(hostname);
-            IecString_80_servname.s.Init(servname);
-            return getaddrinfo(IecString_80_hostname, IecString_80_servname, hints,
+            var IecString80_hostname = new IecString80();
+            var IecString80_servname = new IecString80();
+            IecString80_hostname.s.Init(hostname);
+            IecString80_servname.s.Init(servname);
+            return getaddrinfo(IecString80_hostname, IecString80_servname, hints,
                 res);
         }
 
