@@ -50,7 +50,7 @@ namespace RTC_SOCKLib.Tests
 
             var loopback = new in_addr { s_addr = Sock.inet_addr("127.0.0.1") };
             Assert.Equal("127.0.0.1", Marshal.PtrToStringAnsi((nint)Sock.inet_ntoa(loopback)));
-            Assert.True(Sock.inet_ntoa_r(loopback, ref text, 16) != null);
+            Assert.True(Sock.inet_ntoa_r(loopback, ref text, Sock.INET_ADDRSTRLEN) != null);
             Assert.Equal("127.0.0.1", text.ToString());
             Assert.True(Sock.inet_ntoa_r(loopback, ref text, 9) == null);
         }
